@@ -387,6 +387,9 @@ namespace SelreVia
             }), new object[] { });
         }
 
+        // true: offset is the absolute content offset; false: a relative shift.
+        public delegate void UpdateUIEventHandler2(double offset, bool absolute);  //regd with UI for Horizontal Scroll
+
         /// <summary>
         /// Static event: all instances report through the same handlers, and raising it with no
         /// subscriber throws NullReferenceException.
