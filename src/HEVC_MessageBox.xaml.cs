@@ -266,6 +266,7 @@ namespace SelreVia
         }
         public void showDialog(String x)
         {
+            this.showDialog(x, 0, buttonTypes.Ok);
         }
         /// <summary>
         /// click close button

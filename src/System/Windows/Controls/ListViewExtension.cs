@@ -6,7 +6,7 @@ namespace System.Windows.Controls
     /// <summary>
     /// Row item; every ListView searched below must hold only this type, or the casts throw.
     /// </summary>
-    class TaskListItem
+    public class TaskListItem
     {
         public int Id { get; set; }
         public string Name { get; set; }
