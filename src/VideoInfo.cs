@@ -41,8 +41,8 @@ namespace SelreVia
                 durationString = value;
                 // Expects exactly four numeric parts such as "00:01:23.50"; fewer parts throw.
                 string[] parts = durationString.Split(":.".ToCharArray());
-                durationMS = Convert.ToUInt32(parts[0]) * 360000u + Convert.ToUInt32(parts[1]) * 6000u
-                             + Convert.ToUInt32(parts[2]) * 100u + Convert.ToUInt32(parts[3]);
+                durationMS = (Convert.ToUInt32(parts[0]) * 360000u + Convert.ToUInt32(parts[1]) * 6000u
+                             + Convert.ToUInt32(parts[2]) * 100u + Convert.ToUInt32(parts[3])) / 100d;
             }
         }
         private string durationString;
