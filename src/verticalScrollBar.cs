@@ -273,7 +273,7 @@ namespace SelreVia
         void verticalBg_MDown(object sender, MouseButtonEventArgs e)
         {
             Point pos = Mouse.GetPosition(verticalScroll);
-            if (pos.Y > verticalUp.Height + verticalBodyMain.Height)
+            if (pos.Y > verticalBodyMain.Margin.Top + verticalBodyMain.Height)
             {
                 upScroll = false;
                 downScroll = true;
