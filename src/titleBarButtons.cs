@@ -31,56 +31,26 @@ namespace SelreVia
 
                 if (this.btnImage != null)
                 {
-                    this.btnImage.Source = new CroppedBitmap(btnSource, new Int32Rect(IsEnabled ? 0 : 48, 0, 16, 16));
+                    this.showSlice(0);
 
-                    this.IsEnabledChanged += new DependencyPropertyChangedEventHandler(this.btn_isEnableChanged);
-                    this.btnImage.MouseEnter += new System.Windows.Input.MouseEventHandler(this.MB_MEnter);
-                    this.btnImage.MouseLeave += new System.Windows.Input.MouseEventHandler(this.MB_MLeave);
+                    this.IsEnabledChanged += (sender, e) => this.showSlice(0);
+                    this.btnImage.MouseEnter += (sender, e) => this.showSlice(16);
+                    this.btnImage.MouseLeave += (sender, e) => this.showSlice(0);
 
-                    this.btnImage.MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(this.M_Down);
-                    this.btnImage.MouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.M_Up);
+                    this.btnImage.MouseLeftButtonDown += (sender, e) => this.showSlice(32);
+                    // Release shows the hover slice again because the pointer is still over the
+                    // button.
+                    this.btnImage.MouseLeftButtonUp += (sender, e) => this.showSlice(16);
                 }
             }
         }
 
-        private void btn_isEnableChanged(object sender, DependencyPropertyChangedEventArgs e)
-        {
-            this.btnImage.Source = new CroppedBitmap(btnSource, new Int32Rect(IsEnabled ? 0 : 48, 0, 16, 16));
-        }
-
-        private void MB_MLeave(object sender, System.Windows.Input.MouseEventArgs e)
-        {
-            if (this.IsEnabled)
-            {
-                this.btnImage.Source = new CroppedBitmap(btnSource, new Int32Rect(0, 0, 16, 16));
-            }
-        }
-
-        private void MB_MEnter(object sender, System.Windows.Input.MouseEventArgs e)
-        {
-            if (this.IsEnabled)
-            {
-                this.btnImage.Source = new CroppedBitmap(btnSource, new Int32Rect(16, 0, 16, 16));
-            }
-        }
-
-        private void M_Down(object sender, System.Windows.Input.MouseButtonEventArgs e)
-        {
-            if (this.IsEnabled)
-            {
-                this.btnImage.Source = new CroppedBitmap(btnSource, new Int32Rect(32, 0, 16, 16));
-            }
-        }
-
         /// <summary>
-        /// Release shows the hover slice again because the pointer is still over the button.
+        /// Shows the slice at x, or the disabled slice while the button is disabled.
         /// </summary>
-        private void M_Up(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        private void showSlice(int x)
         {
-            if (this.IsEnabled)
-            {
-                this.btnImage.Source = new CroppedBitmap(btnSource, new Int32Rect(16, 0, 16, 16));
-            }
+            this.btnImage.Source = new CroppedBitmap(btnSource, new Int32Rect(this.IsEnabled ? x : 48, 0, 16, 16));
         }
     }
 }
