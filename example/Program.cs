@@ -12,7 +12,7 @@ namespace SelreVia.Example
     {
         static void Main(string[] args)
         {
-            // Korean and Chinese texts print whatever locales this machine has generated.
+            // UTF-8, so that Korean and Chinese texts print whichever locales this machine has generated.
             Console.OutputEncoding = new System.Text.UTF8Encoding(false);
             foreach (string path in args)
             {
