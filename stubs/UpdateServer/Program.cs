@@ -34,8 +34,9 @@ namespace UpdateServer
                     string path = new Uri(new Uri("http://localhost/"), target).AbsolutePath;
                     string file = Path.Combine(folder, Uri.UnescapeDataString(path).TrimStart('/'));
 
-                    string status = File.Exists(file) ? "200 OK" : "404 Not Found";
-                    byte[] body = File.Exists(file) ? File.ReadAllBytes(file) : Encoding.ASCII.GetBytes(status);
+                    bool found = File.Exists(file);
+                    string status = found ? "200 OK" : "404 Not Found";
+                    byte[] body = found ? File.ReadAllBytes(file) : Encoding.ASCII.GetBytes(status);
                     byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
                     stream.Write(head, 0, head.Length);
                     stream.Write(body, 0, body.Length);
