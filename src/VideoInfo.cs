@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using NLog;
 
 
@@ -84,10 +85,14 @@ namespace SelreVia
 
             proc.StartInfo = cmd;
             proc.Start();
+            // Both pipes are read before the wait, one of them in the background, so that a probe
+            // that prints more than a pipe holds never waits for this process to read it.
+            Task<string> errorRead = proc.StandardError.ReadToEndAsync();
+            string resultsprint = proc.StandardOutput.ReadToEnd();
             proc.WaitForExit();
 
-            string errorprint = proc.StandardError.ReadToEnd();
-            string resultsprint = proc.StandardOutput.ReadToEnd();
+            string errorprint = errorRead.Result;
+            proc.Dispose();
 
             // Blocks are ordered video first, then audio, then the block holding "filename=",
             // which is the format section. So index 0 is video and the last index is format.

@@ -16,6 +16,9 @@ namespace SelreVia.Tests
             "-f lavfi -i testsrc=size=64x1088:rate=10 -f lavfi -i sine -t 1 -c:v libx265 -x265-params log-level=error -c:a aac"));
         static readonly Lazy<string> h264 = new Lazy<string>(() => Make("h264.mp4",
             "-f lavfi -i testsrc=size=160x120:rate=10 -t 1 -c:v libx264"));
+        // Its comment makes ffprobe print more than a pipe holds.
+        static readonly Lazy<string> longComment = new Lazy<string>(() => Make("long comment.mp4",
+            "-f lavfi -i testsrc=size=64x64:rate=10 -t 1 -c:v libx265 -x265-params log-level=error -metadata comment=" + new string('x', 100000)));
         static readonly Lazy<string> noMovie = new Lazy<string>(() =>
         {
             string path = Path.Combine(Folder, "notes.txt");
@@ -25,6 +28,7 @@ namespace SelreVia.Tests
 
         public static string HevcClip { get { return hevc.Value; } }
         public static string H264Clip { get { return h264.Value; } }
+        public static string LongCommentClip { get { return longComment.Value; } }
         public static string NoMovie { get { return noMovie.Value; } }
 
         static string Make(string name, string arguments)

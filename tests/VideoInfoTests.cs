@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace SelreVia.Tests
@@ -20,6 +22,16 @@ namespace SelreVia.Tests
             Assert.Equal(new FileInfo(Media.HevcClip).Length * 8 / 1000, info.bitrate);
             Assert.Equal("AAC", info.audioCodec);
             Assert.Equal("hevc clip", info.filename);
+        }
+
+        [Fact]
+        public void ReadsAProbeOutputLongerThanThePipeHolds()
+        {
+            VideoInfo info = new VideoInfo();
+            Task<string> probe = Task.Run(() => info.getAudioVideoInfo(Media.LongCommentClip));
+
+            Assert.True(probe.Wait(TimeSpan.FromMinutes(1)), "the probe hung");
+            Assert.Equal("Ok", probe.Result);
         }
 
         [Fact]
