@@ -54,12 +54,16 @@ namespace SelreVia
                     }
                 }
                 logger.Trace("Onine Version:{0}\t\tUpdateLink:{1}", onlineVersion, downloadlink);
-                object reg = Registry.GetValue(@"HKEY_CURRENT_USER\Software\Quavilor\Movie Converter", "version", "notfound");
+                // With no value, as with no key, reg is null and the split below returns false.
+                object reg = Registry.GetValue(@"HKEY_CURRENT_USER\Software\Quavilor\Movie Converter", "version", null);
                 string[] localVersion = null, serverVersion = null;
                 try
                 {
                     localVersion = ((string)reg).Split(".".ToCharArray());
                     serverVersion = onlineVersion.Split(".".ToCharArray());
+                    // A version of fewer than four parts gets null parts, which Convert.ToInt32 reads as 0.
+                    Array.Resize(ref localVersion, 4);
+                    Array.Resize(ref serverVersion, 4);
                 }
                 catch (Exception)
                 {

@@ -91,6 +91,23 @@ namespace SelreVia.Tests
         }
 
         [Fact]
+        public void ComparesAVersionOfFewerThanFourParts()
+        {
+            Install("1.2", Serve("1.2.0.1"));
+
+            Assert.True(Updater.checkForUpdate());
+        }
+
+        [Fact]
+        public void FindsNothingWhenNoVersionIsInstalled()
+        {
+            Install("1.2.3.4", Serve("1.2.10.0"));
+            Registry.CurrentUser.OpenSubKey(@"Software\Quavilor\Movie Converter", true).DeleteValue("version");
+
+            Assert.False(Updater.checkForUpdate());
+        }
+
+        [Fact]
         public void FindsNothingWhenTheServerCannotBeReached()
         {
             Install("1.2.3.4", FreePort());
