@@ -183,11 +183,8 @@ namespace SelreVia
                 IDS_TXT_POPUP_PUASEDJOBS = "有一些已暂停的作业。";
                 IDS_TXT_POPUP_CLICKTOCONTINUE = "点击转换以继续。";
                 IDS_TXT_POPUP_UNEXPECTEDREMOVE = "设备被意外移除。";
-                // In this branch, and in the French one, the text for WANTTOSKIP and ERROR differs
-                // from the Korean and English meanings, so a popup that shows both fields reads
-                // differently by language.
-                IDS_TXT_POPUP_WANTTOSKIP = "在转换文件时发生错误。";
-                IDS_TXT_POPUP_ERROR = "设备被意外移除。";
+                IDS_TXT_POPUP_WANTTOSKIP = "是否要跳过？";
+                IDS_TXT_POPUP_ERROR = "在转换文件时发生错误。";
                 IDS_TXT_POPUP_DOFORERROR = "对所有错误执行此操作。";
                 IDS_TXT_POPUP_SAMENAME = "该位置已有一个名称相同的文件。";
                 IDS_TXT_POPUP_MEMORYFULL = "内存已满。";
@@ -248,8 +245,8 @@ namespace SelreVia
                 IDS_TXT_POPUP_PUASEDJOBS = "Certaines tâches sont interrompues.";
                 IDS_TXT_POPUP_CLICKTOCONTINUE = "Cliquez sur Convertir pour continuer.";
                 IDS_TXT_POPUP_UNEXPECTEDREMOVE = "L'appareil a été retiré de manière imprévue.";
-                IDS_TXT_POPUP_WANTTOSKIP = "Une erreur s'est produite lors de la conversion de fichier.";
-                IDS_TXT_POPUP_ERROR = "L'appareil a été retiré de manière imprévue.";
+                IDS_TXT_POPUP_WANTTOSKIP = "Voulez-vous ignorer\u00A0?";
+                IDS_TXT_POPUP_ERROR = "Une erreur s'est produite lors de la conversion de fichier.";
                 IDS_TXT_POPUP_DOFORERROR = "Répéter pour chaque erreur.";
                 IDS_TXT_POPUP_SAMENAME = "Un fichier de même nom et au même emplacement existe déjà.";
                 IDS_TXT_POPUP_MEMORYFULL  = "La mémoire est saturée.";
