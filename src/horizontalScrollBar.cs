@@ -204,7 +204,8 @@ namespace SelreVia
                 updateUIEventHandler2(-((dataGridWidth - visibleGridSize) / (horizontalScroll.Width - horizontalLeft.Width - horizontalRight.Width - horizontalBodyMain.Width) * 10), false);
                 leftScroll = true;
                 // The first step happens here at once; timer1 then repeats it every 100 ms until
-                // release.
+                // release, which the capture brings here wherever the pointer is let go.
+                Mouse.Capture(horizontalLeft);
                 timer1.Start();
             }
         }
@@ -212,25 +213,26 @@ namespace SelreVia
         private void horizontalLeft_MUp(object sender, MouseButtonEventArgs e)
         {
             // On release the arrow returns to its hover look, not normal, since the pointer is
-            // still over it.
+            // mostly still over it; let go elsewhere, the bar's MouseLeave follows the capture's end.
             horizontalLeft.Source = new CroppedBitmap(horizontalLeftSource, new Int32Rect(30, 0, 15, 15));
 
             leftScroll = false;
             timer1.Stop();
+            Mouse.Capture(null);
         }
 
         private void horizontalRight_MDown(object sender, MouseButtonEventArgs e)
         {
             horizontalRight.Source = new CroppedBitmap(horizontalRightSource, new Int32Rect(15, 0, 15, 15));
 
-            // Within one step of the right arrow the thumb is pinned there and the method returns
-            // before starting the repeat.
+            // Within one step of the right arrow the thumb is pinned there, the content goes to its
+            // end, and the method returns before starting the repeat.
             if (horizontalBodyMain.Margin.Left + horizontalBodyMain.Width > horizontalScroll.Width - horizontalRight.Width - step)
             {
                 horizontalBodyMain.Margin = new Thickness(horizontalScroll.Width - horizontalRight.Width - horizontalBodyMain.Width, horizontalBodyMain.Margin.Top, horizontalBodyMain.Margin.Right, horizontalBodyMain.Margin.Bottom);
-                if (visibleGridSize - dataGridWidth > 0)
+                if (visibleGridSize - dataGridWidth < 0)
                 {
-                    updateUIEventHandler2(visibleGridSize - dataGridWidth, false);
+                    updateUIEventHandler2(visibleGridSize - dataGridWidth, true);
                 }
                 return;
             }
@@ -240,6 +242,7 @@ namespace SelreVia
                 updateUIEventHandler2((dataGridWidth - visibleGridSize) / (horizontalScroll.Width - horizontalLeft.Width - horizontalRight.Width - horizontalBodyMain.Width) * 10, false);
             }
             rightScroll = true;
+            Mouse.Capture(horizontalRight);
             timer1.Start();
         }
 
@@ -248,6 +251,7 @@ namespace SelreVia
             horizontalRight.Source = new CroppedBitmap(horizontalRightSource, new Int32Rect(30, 0, 15, 15));
             rightScroll = false;
             timer1.Stop();
+            Mouse.Capture(null);
         }
 
         private void horizontalBodyMain_MDown(object sender, MouseButtonEventArgs e)
@@ -412,9 +416,9 @@ namespace SelreVia
             {
                 double newGridWidth = datagridWidth - visibleGridSize;
                 // Thumb shrinks by half the hidden width. Example: track 300, arrows 15 each, grid
-                // 100 wider than view gives 270 - 50 = 220; with over 540 hidden the width goes
-                // negative.
-                double newScrollerWidth = horizontalScroll.Width - horizontalLeft.Width - horizontalRight.Width - newGridWidth * (horizontalScroll.Width / 2) / horizontalScroll.Width;
+                // 100 wider than view gives 270 - 50 = 220; it never gets narrower than its two
+                // caps and its grip.
+                double newScrollerWidth = Math.Max(horizontalStart.Width + horizontalEnd.Width + horizontalBody2.Width, horizontalScroll.Width - horizontalLeft.Width - horizontalRight.Width - newGridWidth * (horizontalScroll.Width / 2) / horizontalScroll.Width);
 
                 // If the new width would push the thumb past the right arrow, it is pulled back
                 // and the content jumps to its end.

@@ -203,6 +203,8 @@ namespace SelreVia
                 }
             }
             upScroll = true;
+            // The capture brings the release to this arrow wherever the pointer is let go.
+            Mouse.Capture(verticalUp);
             timer1.Start();
         }
 
@@ -211,6 +213,7 @@ namespace SelreVia
             verticalUp.Source = new CroppedBitmap(verticalUpSource, new Int32Rect(30, 0, 15, 15));
             upScroll = false;
             timer1.Stop();
+            Mouse.Capture(null);
         }
 
         void verticalDown_MDown(object sender, MouseButtonEventArgs e)
@@ -231,6 +234,7 @@ namespace SelreVia
                 }
             }
             downScroll = true;
+            Mouse.Capture(verticalDown);
             timer1.Start();
         }
 
@@ -239,6 +243,7 @@ namespace SelreVia
             verticalDown.Source = new CroppedBitmap(verticalDownSource, new Int32Rect(30, 0, 15, 15));
             downScroll = false;
             timer1.Stop();
+            Mouse.Capture(null);
         }
 
         void verticalBodyMain_MDown(object sender, MouseButtonEventArgs e)
