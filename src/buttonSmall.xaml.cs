@@ -162,7 +162,7 @@ namespace SelreVia
                 this.btnRight.Source = new CroppedBitmap(btnEndSource, new Int32Rect(4, 0, 4, 29));
                 this.btnLeft.Source = new CroppedBitmap(btnStartSource, new Int32Rect(4, 0, 4, 29));
                 this.btnBody.Source = new CroppedBitmap(btnBodySource, new Int32Rect(1, 0, 1, 29));
-                this.btnText.Foreground = new BrushConverter().ConvertFromString("#6a6e75") as SolidColorBrush;
+                this.btnText.Foreground = new BrushConverter().ConvertFromString("#497d9f") as SolidColorBrush;
             }
         }
     }

@@ -97,9 +97,8 @@ namespace SelreVia
                 // lacking one throws here.
                 this.labelText.Content = this._labelLabel;
 
-                this.labelRight.Source = new CroppedBitmap(labelEndSource, new Int32Rect(0, 0, 2, 20));
-                this.labelLeft.Source = new CroppedBitmap(labelStartSource, new Int32Rect(0, 0, 2, 20));
-                this.labelBody.Source = new CroppedBitmap(labelBodySource, new Int32Rect(0, 0, 1, 20));
+                // The slices and the text colour follow IsEnabled from the start, as after a change.
+                this.MB_isEnableChanged(this, new DependencyPropertyChangedEventArgs());
 
                 // For a 120 px control with 2 px caps the body is 120 − 2 − 2 = 116. Explicit
                 // Widths are needed on the control and on both cap images.
