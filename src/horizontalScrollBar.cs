@@ -62,14 +62,9 @@ namespace SelreVia
                     horizontalScroll.Width = this.Width;
 
                     // Crop x offsets across states: arrows 0 normal, 15 pressed, 30 hover, 45
-                    // disabled; thumb caps 0, 2, 4, 6; thumb body 0, 1, 2, 3; grip 0, 8, 16, 24.
-                    horizontalLeft.Source = new CroppedBitmap(horizontalLeftSource, new Int32Rect(0, 0, 15, 15));
-                    horizontalRight.Source = new CroppedBitmap(horizontalRightSource, new Int32Rect(0, 0, 15, 15));
-                    horizontalBg.Source = new CroppedBitmap(horizontalBgSource, new Int32Rect(0, 0, 1, 15));
-                    horizontalStart.Source = new CroppedBitmap(horizontalStartSource, new Int32Rect(0, 0, 2, 15));
-                    horizontalEnd.Source = new CroppedBitmap(horizontalEndSource, new Int32Rect(0, 0, 2, 15));
-                    horizontalBody.Source = new CroppedBitmap(horizontalBodySource, new Int32Rect(0, 0, 1, 15));
-                    horizontalBody2.Source = new CroppedBitmap(horizontalBody2Source, new Int32Rect(0, 0, 8, 15));
+                    // disabled; thumb caps 0, 2, 4, 6; thumb body 0, 1, 2, 3; grip 0, 8, 16, 24. The
+                    // first crops follow IsEnabled, as after a change.
+                    horizontalScroll_isEnableChanged(this, new DependencyPropertyChangedEventArgs());
 
                     // Handlers are hooked here, so applying the template a second time would hook
                     // them twice and create new timers.

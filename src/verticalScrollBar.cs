@@ -83,14 +83,8 @@ namespace SelreVia
 
                     verticalAvailableHeight = verticalScroll.Height - verticalUp.Height - verticalDown.Height;
 
-                    verticalUp.Source = new CroppedBitmap(verticalUpSource, new Int32Rect(0, 0, 15, 15));
-                    verticalDown.Source = new CroppedBitmap(verticalDownSource, new Int32Rect(0, 0, 15, 15));
-
-                    verticalBg.Source = new CroppedBitmap(verticalBgSource, new Int32Rect(0, 0, 15, 1));
-                    verticalStart.Source = new CroppedBitmap(verticalStartSource, new Int32Rect(0, 0, 15, 2));
-                    verticalEnd.Source = new CroppedBitmap(verticalEndSource, new Int32Rect(0, 0, 15, 2));
-                    verticalBody.Source = new CroppedBitmap(verticalBodySource, new Int32Rect(0, 0, 15, 1));
-                    verticalBody2.Source = new CroppedBitmap(verticalBody2Source, new Int32Rect(0, 0, 15, 8));
+                    // The first crops follow IsEnabled, as after a change.
+                    verticalScroll_isEnableChanged(this, new DependencyPropertyChangedEventArgs());
 
                     IsEnabledChanged += verticalScroll_isEnableChanged;
                     verticalScroll.MouseEnter += verticalScroll_MEnter;
