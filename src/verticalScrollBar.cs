@@ -302,7 +302,8 @@ namespace SelreVia
             {
                 verticalScroll.Visibility = System.Windows.Visibility.Visible;
 
-                verticalBodyMain.Height = (verticalAvailableHeight / noOfFiles) * noOfAvailableRows;
+                // The thumb never gets shorter than its two caps and its grip.
+                verticalBodyMain.Height = Math.Max(verticalStart.Height + verticalEnd.Height + verticalBody2.Height, (verticalAvailableHeight / noOfFiles) * noOfAvailableRows);
                 verticalBody2.Margin = new Thickness(verticalBody2.Margin.Left, ((verticalBodyMain.Height / 2) - (verticalStart.Height + verticalEnd.Height)), verticalBody2.Margin.Right, verticalBody2.Margin.Bottom);
 
                 if ((verticalBodyMain.Margin.Top + verticalBodyMain.Height - verticalUp.Height) > verticalAvailableHeight)
