@@ -25,13 +25,14 @@ namespace SelreVia.Tests
         }
 
         [Fact]
-        public void ReadsAProbeOutputLongerThanThePipeHolds()
+        public async Task ReadsAProbeOutputLongerThanThePipeHolds()
         {
             VideoInfo info = new VideoInfo();
             Task<string> probe = Task.Run(() => info.getAudioVideoInfo(Media.LongCommentClip));
 
-            Assert.True(probe.Wait(TimeSpan.FromMinutes(1)), "the probe hung");
-            Assert.Equal("Ok", probe.Result);
+            // A probe that hangs loses the race to the delay.
+            Assert.Same(probe, await Task.WhenAny(probe, Task.Delay(TimeSpan.FromMinutes(1))));
+            Assert.Equal("Ok", await probe);
         }
 
         [Fact]
