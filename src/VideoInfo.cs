@@ -96,17 +96,17 @@ namespace SelreVia
 
             // Blocks are ordered video first, then audio, then the block holding "filename=",
             // which is the format section. So index 0 is video and the last index is format.
-            List<string> tressy = extractValue(resultsprint, @"(\[STREAM\]|\[/STREAM\]|\[FORMAT\]|\[/FORMAT\])");
+            List<string> blocks = extractBlocks(resultsprint, @"(\[STREAM\]|\[/STREAM\]|\[FORMAT\]|\[/FORMAT\])");
             try
             {
                 // Duration and overall bit rate come from the format section, not from a stream.
-                this.durationMS = double.Parse(extractValue(tressy[tressy.Count - 1], "duration=", "\r\n"), CultureInfo.InvariantCulture);
+                this.durationMS = double.Parse(extractValue(blocks[blocks.Count - 1], "duration=", "\r\n"), CultureInfo.InvariantCulture);
                 
-                this.codec = extractValue(tressy[0], "codec_name=", "\r\n");
+                this.codec = extractValue(blocks[0], "codec_name=", "\r\n");
                 this.codec = this.codec.ToUpper();
                 
-                this.width = int.Parse(extractValue(tressy[0], "width=", "\r\n"), CultureInfo.InvariantCulture);
-                this.height = int.Parse(extractValue(tressy[0], "height=", "\r\n"), CultureInfo.InvariantCulture);
+                this.width = int.Parse(extractValue(blocks[0], "width=", "\r\n"), CultureInfo.InvariantCulture);
+                this.height = int.Parse(extractValue(blocks[0], "height=", "\r\n"), CultureInfo.InvariantCulture);
                 // Encoded heights padded to a block multiple are snapped to the nominal height,
                 // for example 1088 to 1080.
                 this.height = (this.height == 2168 || this.height == 2176) ? 2160 : this.height;
@@ -114,7 +114,7 @@ namespace SelreVia
                 this.height = (this.height == 728 || this.height == 736) ? 720 : this.height;
                 this.height = (this.height == 488 || this.height == 496) ? 480 : this.height;
 
-                this.bitrate = int.Parse(extractValue(tressy[tressy.Count - 1], "bit_rate=", "\r\n"), CultureInfo.InvariantCulture);
+                this.bitrate = int.Parse(extractValue(blocks[blocks.Count - 1], "bit_rate=", "\r\n"), CultureInfo.InvariantCulture);
                 // Converts bit/s to kbit/s, for example 4500000 to 4500.
                 this.bitrate = bitrate / 1000;
             }
@@ -134,11 +134,11 @@ namespace SelreVia
             {
                 // With no audio stream, index 1 is the format block, which lacks
                 // "codec_type=audio", so the fields become "None".
-                if (tressy[1].Contains("codec_type=audio"))
+                if (blocks[1].Contains("codec_type=audio"))
                 {
-                    this.audioCodec = extractValue(tressy[1], "codec_name=", "\r\n");
+                    this.audioCodec = extractValue(blocks[1], "codec_name=", "\r\n");
                     this.audioCodec = this.audioCodec.ToUpper();
-                    this.audioBitrate = extractValue(tressy[1], "bit_rate=", "\r\n");
+                    this.audioBitrate = extractValue(blocks[1], "bit_rate=", "\r\n");
                 }
                 else
                 {
@@ -173,9 +173,8 @@ namespace SelreVia
             {
                 // If startString is absent, index 1 is out of range and the method returns null
                 // instead of throwing.
-                string temprtString = Regex.Split(sourceString, startString)[1];
-                string temptpString = Regex.Split(temprtString, endString)[0];
-                return temptpString;
+                string afterStart = Regex.Split(sourceString, startString)[1];
+                return Regex.Split(afterStart, endString)[0];
             }
             catch (Exception e)
             {
@@ -189,13 +188,13 @@ namespace SelreVia
         /// Splits the probe output on section tags and returns the blocks regrouped by kind, in the
         /// order the caller's indices rely on.
         /// </summary>
-        private List<string> extractValue(string sourceString, string startString)
+        private List<string> extractBlocks(string sourceString, string separatorPattern)
         {
             string[] s;
             List<string> streams = new List<string>();
             try
             {
-                s = Regex.Split(sourceString, startString);
+                s = Regex.Split(sourceString, separatorPattern);
 
 
                 // Three passes keep all video blocks first, then audio, then format, whatever
