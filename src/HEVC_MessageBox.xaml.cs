@@ -14,7 +14,7 @@ namespace SelreVia
     public partial class HEVC_MessageBox : Window
     {
         private static bool windowActive = false;
-        private InternationalLanguages language1;//Language
+        private InternationalLanguages language;
         public double availableWidth=0;
         public string msg;//message
         private bool checkBoxChecked=false;//Checkbox
@@ -38,7 +38,7 @@ namespace SelreVia
             WindowInteropHelper wih = new WindowInteropHelper(this);
             wih.Owner = System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle;
             InitializeComponent();
-            this.language1 =InternationalLanguages.getInstance();
+            this.language =InternationalLanguages.getInstance();
             this.setUi();
         }
         /// <summary>
@@ -56,59 +56,59 @@ namespace SelreVia
             this.chkBox.checkBoxSelectedSource = btnCheckedSource;
             this.chkBox.checkBoxUnselectedSource = btnUncheckedSource;
             // This is the default text. showDialog replaces it according to its checkBox argument.
-            this.msgBoxCheckLabel.Content = language1.IDS_DO_NOT_SHOW_AGAIN;
+            this.msgBoxCheckLabel.Content = language.IDS_DO_NOT_SHOW_AGAIN;
             BitmapSource closeBtnSource = (BitmapSource)this.Resources["btnClose"];
             this.closeBtn.btnSource = closeBtnSource;
-            this.okBtn.btnLabel = language1.IDS_BTN_POPUP_OK;
+            this.okBtn.btnLabel = language.IDS_BTN_POPUP_OK;
             BitmapSource okBtnSource = (BitmapSource)this.Resources["btnOk"];
             this.okBtn.iconSource = okBtnSource;
             this.okBtn.btnStartSource = btnStartSource;
             this.okBtn.btnEndSource = btnEndSource;
             this.okBtn.btnBodySource = btnBodySource;
-            this.cancelBtn.btnLabel = language1.IDS_BTN_POPUP_CANCEL;
+            this.cancelBtn.btnLabel = language.IDS_BTN_POPUP_CANCEL;
             BitmapSource cancelBtnSource = (BitmapSource)this.Resources["btnCancel"];
             this.cancelBtn.iconSource = cancelBtnSource;
             this.cancelBtn.btnStartSource = btnStartSource;
             this.cancelBtn.btnEndSource = btnEndSource;
             this.cancelBtn.btnBodySource = btnBodySource;
-            this.stopBtn.btnLabel = language1.IDS_BTN_STOP;
+            this.stopBtn.btnLabel = language.IDS_BTN_STOP;
             BitmapSource stopBtnSource = (BitmapSource)this.Resources["btnStop"];
             this.stopBtn.iconSource = stopBtnSource;
             this.stopBtn.btnStartSource = btnStartSource;
             this.stopBtn.btnEndSource = btnEndSource;
             this.stopBtn.btnBodySource = btnBodySource;
-            this.copyBtn.btnLabel = language1.IDS_BTN_POPUP_DUPLICATE;
+            this.copyBtn.btnLabel = language.IDS_BTN_POPUP_DUPLICATE;
             BitmapSource copyBtnSource = (BitmapSource)this.Resources["btnCopy"];
             this.copyBtn.iconSource = copyBtnSource;
             this.copyBtn.btnStartSource = btnStartSource;
             this.copyBtn.btnEndSource = btnEndSource;
             this.copyBtn.btnBodySource = btnBodySource;
-            this.replaceBtn.btnLabel = language1.IDS_BTN_POPUP_REPLACE;
+            this.replaceBtn.btnLabel = language.IDS_BTN_POPUP_REPLACE;
             BitmapSource replaceBtnSource = (BitmapSource)this.Resources["btnReplace"];
             this.replaceBtn.iconSource = replaceBtnSource;
             this.replaceBtn.btnStartSource = btnStartSource;
             this.replaceBtn.btnEndSource = btnEndSource;
             this.replaceBtn.btnBodySource = btnBodySource;
-            this.openBtn.btnLabel = language1.IDS_BTN_OPEN_FOLDER;
+            this.openBtn.btnLabel = language.IDS_BTN_OPEN_FOLDER;
             // The open folder, try again and convert buttons reuse the ok icon.
             BitmapSource openBtnSource = (BitmapSource)this.Resources["btnOk"];
             this.openBtn.iconSource = openBtnSource;
             this.openBtn.btnStartSource = btnStartSource;
             this.openBtn.btnEndSource = btnEndSource;
             this.openBtn.btnBodySource = btnBodySource;
-            this.tryAgainBtn.btnLabel = language1.IDS_TXT_POPUP_TRYAGAIN;
+            this.tryAgainBtn.btnLabel = language.IDS_TXT_POPUP_TRYAGAIN;
             BitmapSource tryAgainBtnSource = (BitmapSource)this.Resources["btnOk"];
             this.tryAgainBtn.iconSource = tryAgainBtnSource;
             this.tryAgainBtn.btnStartSource = btnStartSource;
             this.tryAgainBtn.btnEndSource = btnEndSource;
             this.tryAgainBtn.btnBodySource = btnBodySource;
-            this.convertBtn.btnLabel = language1.IDS_BTN_CONVERT;
+            this.convertBtn.btnLabel = language.IDS_BTN_CONVERT;
             BitmapSource convertBtnSource = (BitmapSource)this.Resources["btnOk"];
             this.convertBtn.iconSource = convertBtnSource;
             this.convertBtn.btnStartSource = btnStartSource;
             this.convertBtn.btnEndSource = btnEndSource;
             this.convertBtn.btnBodySource = btnBodySource;
-            this.skipBtn.btnLabel = language1.IDS_BTN_POPUP_SKIP;
+            this.skipBtn.btnLabel = language.IDS_BTN_POPUP_SKIP;
             BitmapSource skipBtnSource = (BitmapSource)this.Resources["btnSkip"];
             this.skipBtn.iconSource = skipBtnSource;
             this.skipBtn.btnStartSource = btnStartSource;
@@ -135,138 +135,138 @@ namespace SelreVia
         /// <summary>
         /// set message
         /// </summary>
-        /// <param name="x"></param>
+        /// <param name="message"></param>
         /// <param name="buttons"></param>
-        public void showDialog(String x, int checkBox, params buttonTypes[] buttons)
+        public void showDialog(String message, int checkBox, params buttonTypes[] buttons)
         {
-            String[] msgContents = Regex.Split(x, "\n");
+            String[] msgContents = Regex.Split(message, "\n");
 
-            popupLabel.Text = x;
-            double y = 0;
+            popupLabel.Text = message;
+            double buttonTop = 0;
             // A checkBox of 1 shows the "do not show again" text and 2 shows the "apply to all
             // errors" text. Any other value hides the checkbox row.
             if (checkBox == 1 || checkBox == 2)//Display or not
             {
                 if (checkBox == 1)
                 {
-                    this.msgBoxCheckLabel.Content = language1.IDS_DO_NOT_SHOW_AGAIN;
+                    this.msgBoxCheckLabel.Content = language.IDS_DO_NOT_SHOW_AGAIN;
                 }
                 else if (checkBox == 2)
                 {
-                    this.msgBoxCheckLabel.Content = language1.IDS_TXT_POPUP_DOFORERROR;
+                    this.msgBoxCheckLabel.Content = language.IDS_TXT_POPUP_DOFORERROR;
                 }
                 this.checkBtn.Visibility = Visibility.Visible;
                 // The window grows 25 pixels to fit the checkbox row. Buttons then start 29 down
                 // in the third row instead of 8, so they sit below the checkbox.
                 this.Height = 210;
-                y = 29;
+                buttonTop = 29;
             }
             else
             {
                 this.checkBtn.Visibility = Visibility.Hidden;
                 this.Height = 185;
-                y = 8;
+                buttonTop = 8;
             }
-            double x1 = 0;
-            double xx = 85;
+            double buttonLeft = 0;
+            double buttonWidth = 85;
             // If Open is requested, every button in the row becomes 100 wide instead of 85, so the
             // buttons stay equal in width.
-            if (System.Linq.Enumerable.Contains(buttons, buttonTypes.Open))
+            if (buttons.Contains(buttonTypes.Open))
             {
-                xx = 100;
+                buttonWidth = 100;
             }
-            // The start position centres the whole row inside availableWidth, with buttons xx wide
-            // and 6 apart. With availableWidth 384 and xx 85, one button starts at 192 - 42.5 =
-            // 149.5.
+            // The start position centres the whole row inside availableWidth, with buttons
+            // buttonWidth wide and 6 apart. With availableWidth 384 and buttonWidth 85, one button
+            // starts at 192 - 42.5 = 149.5.
             if (buttons.Length == 1)
             {
-                x1 = availableWidth / 2 - xx / 2;
+                buttonLeft = availableWidth / 2 - buttonWidth / 2;
             }
             else if (buttons.Length == 2)
             {
-                x1 = availableWidth / 2 - xx - 3;
+                buttonLeft = availableWidth / 2 - buttonWidth - 3;
             }
             else if (buttons.Length == 3)
             {
-                x1 = availableWidth / 2 - xx / 2 - 6 - xx;
+                buttonLeft = availableWidth / 2 - buttonWidth / 2 - 6 - buttonWidth;
             }
             else if (buttons.Length == 4)
             {
-                x1 = availableWidth / 2 - 3 - xx - 6 - xx;
+                buttonLeft = availableWidth / 2 - 3 - buttonWidth - 6 - buttonWidth;
             }
             // Buttons are laid out in this fixed order (open, try again, replace, skip, duplicate,
             // convert, ok, cancel, stop), whatever order the caller passes them in. Each placed
-            // button moves x1 right by its width plus the 6 gap.
-            if (System.Linq.Enumerable.Contains(buttons, buttonTypes.Open))
+            // button moves buttonLeft right by its width plus the 6 gap.
+            if (buttons.Contains(buttonTypes.Open))
             {
-                this.openBtn.btnWidth = xx;
-                this.openBtn.Margin = new Thickness(x1, y, 0, 0);
+                this.openBtn.btnWidth = buttonWidth;
+                this.openBtn.Margin = new Thickness(buttonLeft, buttonTop, 0, 0);
                 this.openBtn.Visibility = Visibility.Visible;
-                x1 = x1 + xx + 6;
+                buttonLeft = buttonLeft + buttonWidth + 6;
             }
-            if (System.Linq.Enumerable.Contains(buttons, buttonTypes.TryAgain))
+            if (buttons.Contains(buttonTypes.TryAgain))
             {
-                this.tryAgainBtn.btnWidth = xx;
-                this.tryAgainBtn.Margin = new Thickness(x1, y, 0, 0);
+                this.tryAgainBtn.btnWidth = buttonWidth;
+                this.tryAgainBtn.Margin = new Thickness(buttonLeft, buttonTop, 0, 0);
                 this.tryAgainBtn.Visibility = Visibility.Visible;
-                x1 = x1 + xx + 6;
+                buttonLeft = buttonLeft + buttonWidth + 6;
             }
-            if (System.Linq.Enumerable.Contains(buttons, buttonTypes.Replace))
+            if (buttons.Contains(buttonTypes.Replace))
             {
-                this.replaceBtn.btnWidth = xx;
-                this.replaceBtn.Margin = new Thickness(x1, y, 0, 0);
+                this.replaceBtn.btnWidth = buttonWidth;
+                this.replaceBtn.Margin = new Thickness(buttonLeft, buttonTop, 0, 0);
                 this.replaceBtn.Visibility = Visibility.Visible;
-                x1 = x1 + xx + 6;
+                buttonLeft = buttonLeft + buttonWidth + 6;
             }
-            if (System.Linq.Enumerable.Contains(buttons, buttonTypes.Skip))
+            if (buttons.Contains(buttonTypes.Skip))
             {
-                this.skipBtn.btnWidth = xx;
-                this.skipBtn.Margin = new Thickness(x1, y, 0, 0);
+                this.skipBtn.btnWidth = buttonWidth;
+                this.skipBtn.Margin = new Thickness(buttonLeft, buttonTop, 0, 0);
                 this.skipBtn.Visibility = Visibility.Visible;
-                x1 = x1 + xx + 6;
+                buttonLeft = buttonLeft + buttonWidth + 6;
             }
-            if (System.Linq.Enumerable.Contains(buttons, buttonTypes.Duplicate))
+            if (buttons.Contains(buttonTypes.Duplicate))
             {
-                this.copyBtn.btnWidth = xx;
-                this.copyBtn.Margin = new Thickness(x1, y, 0, 0);
+                this.copyBtn.btnWidth = buttonWidth;
+                this.copyBtn.Margin = new Thickness(buttonLeft, buttonTop, 0, 0);
                 this.copyBtn.Visibility = Visibility.Visible;
-                x1 = x1 + xx + 6;
+                buttonLeft = buttonLeft + buttonWidth + 6;
             }
-            if (System.Linq.Enumerable.Contains(buttons, buttonTypes.Convert))
+            if (buttons.Contains(buttonTypes.Convert))
             {
-                this.convertBtn.btnWidth = xx;
-                this.convertBtn.Margin = new Thickness(x1, y, 0, 0);
+                this.convertBtn.btnWidth = buttonWidth;
+                this.convertBtn.Margin = new Thickness(buttonLeft, buttonTop, 0, 0);
                 this.convertBtn.Visibility = Visibility.Visible;
-                x1 = x1 + xx + 6;
+                buttonLeft = buttonLeft + buttonWidth + 6;
             }
-            if (System.Linq.Enumerable.Contains(buttons, buttonTypes.Ok))
+            if (buttons.Contains(buttonTypes.Ok))
             {
-                this.okBtn.btnWidth = xx;
-                this.okBtn.Margin = new Thickness(x1, y, 0, 0);
+                this.okBtn.btnWidth = buttonWidth;
+                this.okBtn.Margin = new Thickness(buttonLeft, buttonTop, 0, 0);
                 this.okBtn.Visibility = Visibility.Visible;
-                x1 = x1 + xx + 6;
+                buttonLeft = buttonLeft + buttonWidth + 6;
             }
-            if (System.Linq.Enumerable.Contains(buttons, buttonTypes.Cancel))
+            if (buttons.Contains(buttonTypes.Cancel))
             {
-                this.cancelBtn.btnWidth = xx;
-                this.cancelBtn.Margin = new Thickness(x1, y, 0, 0);
+                this.cancelBtn.btnWidth = buttonWidth;
+                this.cancelBtn.Margin = new Thickness(buttonLeft, buttonTop, 0, 0);
                 this.cancelBtn.Visibility = Visibility.Visible;
-                x1 = x1 + xx + 6;
+                buttonLeft = buttonLeft + buttonWidth + 6;
             }
-            if (System.Linq.Enumerable.Contains(buttons, buttonTypes.Stop))
+            if (buttons.Contains(buttonTypes.Stop))
             {
-                this.stopBtn.btnWidth = xx;
-                this.stopBtn.Margin = new Thickness(x1, y, 0, 0);
+                this.stopBtn.btnWidth = buttonWidth;
+                this.stopBtn.Margin = new Thickness(buttonLeft, buttonTop, 0, 0);
                 this.stopBtn.Visibility = Visibility.Visible;
-                x1 = x1 + xx + 6;
+                buttonLeft = buttonLeft + buttonWidth + 6;
             }
             // Blocks until the window closes. After this returns, the caller reads the pressed
             // button and checkbox state from msg.
             this.ShowDialog();
         }
-        public void showDialog(String x)
+        public void showDialog(String message)
         {
-            this.showDialog(x, 0, buttonTypes.Ok);
+            this.showDialog(message, 0, buttonTypes.Ok);
         }
         /// <summary>
         /// click close button
