@@ -75,7 +75,7 @@ namespace SelreVia
         // [LANGUAGE]
         // ADD LANGUAGE HERE
         // THIS GETS LANGUAGE FROM OS SETTING AND LOAD PROPER TEXT
-        static string osLangunage()
+        static string osLanguage()
         {
             // Uses the installed UI culture of the OS, not the current thread's culture, so
             // changing CultureInfo.CurrentUICulture at runtime has no effect on which text is
@@ -363,20 +363,20 @@ namespace SelreVia
                 // every field is still null.
                 instance = new InternationalLanguages();
 
-                string ret = osLangunage();
+                string lang = osLanguage();
                 // The OS reports Chinese as "zh", but setAllText keys its Chinese table on "cn",
                 // so the code has to be mapped here first. Without this step every Chinese system
                 // falls through to English.
-                if (ret == "zh")
+                if (lang == "zh")
                 {
-                    ret = "cn";
+                    lang = "cn";
                 }
                 // Only codes that setAllText has a branch for are passed through; anything else
                 // loads English. A new language needs a branch in setAllText and a code in this
                 // check, or it will never be chosen.
-                if (ret == "ko" || ret == "fr" || ret == "cn")
+                if (lang == "ko" || lang == "fr" || lang == "cn")
                 {
-                    instance.setAllText(ret);
+                    instance.setAllText(lang);
                 }
                 else
                 {
