@@ -19,13 +19,13 @@ namespace System.Windows.Controls
         /// <summary>
         /// Finds a row by its Id, not by position; null when no row matches.
         /// </summary>
-        public static object GetObjectFromIndex(this ListView lv, int index)
+        public static object GetObjectFromIndex(this ListView lv, int id)
         {
             ItemCollection items = lv.Items;
 
             int i = 0;
             // Linear scan; stops at the first match, so a duplicate Id returns the earliest row.
-            for (; i < items.Count && index != ((TaskListItem)items[i]).Id; i++);
+            for (; i < items.Count && id != ((TaskListItem)items[i]).Id; i++);
 
             if (i >= items.Count)
             {
@@ -40,12 +40,12 @@ namespace System.Windows.Controls
         /// <summary>
         /// Gives the row's position for a given Id, or -1 when absent.
         /// </summary>
-        public static int GetListIndexFromIndex(this ListView lv, int index)
+        public static int GetListIndexFromIndex(this ListView lv, int id)
         {
             ItemCollection items = lv.Items;
 
             int i = 0;
-            for (; i < items.Count && index != ((TaskListItem)items[i]).Id; i++) ;
+            for (; i < items.Count && id != ((TaskListItem)items[i]).Id; i++) ;
 
             if (i >= items.Count)
             {
