@@ -12,13 +12,13 @@ namespace SelreVia
 
         public bool IsConversionEnabled { get; set; }
 
-        private OutputPresets of;
+        private OutputPresets _outputFormat;
         public OutputPresets outputFormat
         {
-            get { return of; }
+            get { return _outputFormat; }
             set
             {
-                of = value;
+                _outputFormat = value;
                 // Without an existing name, the default is the output folder plus the source file
                 // name without its extension.
                 if (string.IsNullOrEmpty(this.outputFullFilename))
@@ -36,12 +36,12 @@ namespace SelreVia
                 // Set only once, so it keeps the first name chosen, extension included.
                 if (string.IsNullOrWhiteSpace(this.originalOutputFullFilename))
                 {
-                    this.originalOutputFullFilename = this.outputFullFilename + System.IO.Path.GetExtension(of.GetOutputFormat(this.outputResolution));
+                    this.originalOutputFullFilename = this.outputFullFilename + System.IO.Path.GetExtension(_outputFormat.GetOutputFormat(this.outputResolution));
                 }
 
                 // Relies on outputResolution being set before outputFormat, since the extension
                 // depends on it.
-                this.outputFullFilename += of.GetOutputFormat(this.outputResolution);
+                this.outputFullFilename += _outputFormat.GetOutputFormat(this.outputResolution);
             }
         }
 
