@@ -43,11 +43,11 @@ namespace SelreVia
 
                 // System.Timers.Timer raises Elapsed on a worker thread, so both tick handlers
                 // marshal back through Dispatcher.Invoke before touching the visuals.
-                timer1 = new System.Timers.Timer(100);
-                timer2 = new System.Timers.Timer(10);
+                arrowTimer = new System.Timers.Timer(100);
+                trackTimer = new System.Timers.Timer(10);
 
-                timer1.Elapsed += new System.Timers.ElapsedEventHandler(timer1_Tick);
-                timer2.Elapsed += new System.Timers.ElapsedEventHandler(timer2_Tick);
+                arrowTimer.Elapsed += new System.Timers.ElapsedEventHandler(arrowTimer_Tick);
+                trackTimer.Elapsed += new System.Timers.ElapsedEventHandler(trackTimer_Tick);
 
                 x_shape = 0;
                 x_canvas = 0;
@@ -189,7 +189,7 @@ namespace SelreVia
             {
                 horizontalBodyMain.Margin = new Thickness(horizontalLeft.Width, horizontalBodyMain.Margin.Top, horizontalBodyMain.Margin.Right, horizontalBodyMain.Margin.Bottom);
                 updateUIEventHandler2(0, true);
-                timer1.Stop();
+                arrowTimer.Stop();
             }
             else
             {
@@ -198,10 +198,10 @@ namespace SelreVia
                 // same scale as the drag; true values are absolute offsets.
                 updateUIEventHandler2(-((dataGridWidth - visibleGridSize) / (horizontalScroll.Width - horizontalLeft.Width - horizontalRight.Width - horizontalBodyMain.Width) * 10), false);
                 leftScroll = true;
-                // The first step happens here at once; timer1 then repeats it every 100 ms until
-                // release, which the capture brings here wherever the pointer is let go.
+                // The first step happens here at once; arrowTimer then repeats it every 100 ms
+                // until release, which the capture brings here wherever the pointer is let go.
                 Mouse.Capture(horizontalLeft);
-                timer1.Start();
+                arrowTimer.Start();
             }
         }
 
@@ -212,7 +212,7 @@ namespace SelreVia
             horizontalLeft.Source = new CroppedBitmap(horizontalLeftSource, new Int32Rect(30, 0, 15, 15));
 
             leftScroll = false;
-            timer1.Stop();
+            arrowTimer.Stop();
             Mouse.Capture(null);
         }
 
@@ -238,14 +238,14 @@ namespace SelreVia
             }
             rightScroll = true;
             Mouse.Capture(horizontalRight);
-            timer1.Start();
+            arrowTimer.Start();
         }
 
         private void horizontalRight_MUp(object sender, MouseButtonEventArgs e)
         {
             horizontalRight.Source = new CroppedBitmap(horizontalRightSource, new Int32Rect(30, 0, 15, 15));
             rightScroll = false;
-            timer1.Stop();
+            arrowTimer.Stop();
             Mouse.Capture(null);
         }
 
@@ -285,26 +285,26 @@ namespace SelreVia
             rightScroll = false;
             leftScroll = false;
 
-            timer2.Stop();
+            trackTimer.Stop();
         }
 
         private void horizontalBg_MDown(object sender, MouseButtonEventArgs e)
         {
-            Point am = Mouse.GetPosition(horizontalScroll);
+            Point pos = Mouse.GetPosition(horizontalScroll);
 
             // Clicks to the right of the thumb page right, to the left page left; clicks on the
             // thumb itself do nothing here.
-            if (am.X > horizontalBodyMain.Margin.Left + horizontalBodyMain.Width)
+            if (pos.X > horizontalBodyMain.Margin.Left + horizontalBodyMain.Width)
             {
                 leftScroll = false;
                 rightScroll = true;
-                timer2.Start();
+                trackTimer.Start();
             }
-            else if (am.X < horizontalBodyMain.Margin.Left)
+            else if (pos.X < horizontalBodyMain.Margin.Left)
             {
                 rightScroll = false;
                 leftScroll = true;
-                timer2.Start();
+                trackTimer.Start();
             }
         }
 
@@ -313,13 +313,13 @@ namespace SelreVia
             leftScroll = false;
             rightScroll = false;
 
-            timer2.Stop();
+            trackTimer.Stop();
         }
 
-        //timer1 is for scroll left and right buttons..
-        private void timer1_Tick(object sender, EventArgs e)
+        //arrowTimer is for scroll left and right buttons..
+        private void arrowTimer_Tick(object sender, EventArgs e)
         {
-            Dispatcher.Invoke((Action)(() =>
+            Dispatcher.Invoke(new Action(() =>
                 {
                     if (leftScroll)
                     {
@@ -341,7 +341,7 @@ namespace SelreVia
                             horizontalBodyMain.Margin = new Thickness(horizontalScroll.Width - horizontalRight.Width - horizontalBodyMain.Width, horizontalBodyMain.Margin.Top, horizontalBodyMain.Margin.Right, horizontalBodyMain.Margin.Bottom);
                             updateUIEventHandler2(visibleGridSize - dataGridWidth, true);
                             // Repeat stops once the thumb hits the right end.
-                            timer1.Stop();
+                            arrowTimer.Stop();
                         }
                         else if (horizontalBodyMain.Margin.Left + horizontalBodyMain.Width <= horizontalScroll.Width - horizontalRight.Width - step)
                         {
@@ -349,13 +349,13 @@ namespace SelreVia
                             updateUIEventHandler2((dataGridWidth - visibleGridSize) / (horizontalScroll.Width - horizontalLeft.Width - horizontalRight.Width - horizontalBodyMain.Width) * 10, false);
                         }
                     }
-                }), new object[] { });
+                }));
         }
 
-        //timer2 is to move bodymain to mouse position by left/center mouse click...
-        private void timer2_Tick(object sender, EventArgs e)
+        //trackTimer is to move bodymain to mouse position by left/center mouse click...
+        private void trackTimer_Tick(object sender, EventArgs e)
         {
-            Dispatcher.Invoke((Action)(() =>
+            Dispatcher.Invoke(new Action(() =>
             {
                 if (leftScroll)
                 {
@@ -383,7 +383,7 @@ namespace SelreVia
                         updateUIEventHandler2((dataGridWidth - visibleGridSize) / (horizontalScroll.Width - horizontalLeft.Width - horizontalRight.Width - horizontalBodyMain.Width) * 10, false);
                     }
                 }
-            }), new object[] { });
+            }));
         }
 
         // true: offset is the absolute content offset; false: a relative shift.
@@ -463,8 +463,8 @@ namespace SelreVia
         bool leftScroll;
         bool rightScroll;
 
-        System.Timers.Timer timer1;
-        System.Timers.Timer timer2;
+        System.Timers.Timer arrowTimer;
+        System.Timers.Timer trackTimer;
         
         bool captured;
         double x_shape, x_canvas;

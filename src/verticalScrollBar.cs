@@ -35,8 +35,8 @@ namespace SelreVia
         private double verticalAvailableHeight;
         private bool upScroll = false;
         private bool downScroll = false;
-        System.Timers.Timer timer1;
-        System.Timers.Timer timer2;
+        System.Timers.Timer arrowTimer;
+        System.Timers.Timer trackTimer;
         private bool captured = false;
         private double x_shape, x_canvas, y_shape, y_canvas, step;
 
@@ -68,10 +68,10 @@ namespace SelreVia
 
                 downScroll = false;
                 upScroll = false;
-                timer1 = new System.Timers.Timer(100);
-                timer2 = new System.Timers.Timer(10);
-                timer1.Elapsed += timer1_Tick;
-                timer2.Elapsed += timer2_Tick;
+                arrowTimer = new System.Timers.Timer(100);
+                trackTimer = new System.Timers.Timer(10);
+                arrowTimer.Elapsed += arrowTimer_Tick;
+                trackTimer.Elapsed += trackTimer_Tick;
 
                 x_shape = x_canvas = y_shape = y_canvas = 0;
                 step = 10;
@@ -135,8 +135,8 @@ namespace SelreVia
         {
             if (captured)
             {
-                double temp = e.GetPosition(verticalScroll).Y;
-                y_shape = y_shape + (temp - y_canvas);
+                double y_canvas2 = e.GetPosition(verticalScroll).Y;
+                y_shape = y_shape + (y_canvas2 - y_canvas);
                 if ((y_shape + verticalBodyMain.Height - 15) >= verticalAvailableHeight)
                 {
                     verticalBodyMain.Margin = new Thickness(0, (verticalAvailableHeight - verticalBodyMain.Height + verticalUp.Height), 0, 0);
@@ -150,7 +150,7 @@ namespace SelreVia
                     verticalBodyMain.Margin = new Thickness(0, y_shape, 0, 0);
                 }
                 updateUIEventHandler1((verticalBodyMain.Margin.Top - 15) * ((noOfQueueFiles - noOfRows) * 24) / (verticalAvailableHeight - verticalBodyMain.Height));
-                y_canvas = temp;
+                y_canvas = y_canvas2;
             }
         }
 
@@ -199,14 +199,14 @@ namespace SelreVia
             upScroll = true;
             // The capture brings the release to this arrow wherever the pointer is let go.
             Mouse.Capture(verticalUp);
-            timer1.Start();
+            arrowTimer.Start();
         }
 
         void verticalUp_MUp(object sender, MouseButtonEventArgs e)
         {
             verticalUp.Source = new CroppedBitmap(verticalUpSource, new Int32Rect(30, 0, 15, 15));
             upScroll = false;
-            timer1.Stop();
+            arrowTimer.Stop();
             Mouse.Capture(null);
         }
 
@@ -229,14 +229,14 @@ namespace SelreVia
             }
             downScroll = true;
             Mouse.Capture(verticalDown);
-            timer1.Start();
+            arrowTimer.Start();
         }
 
         void verticalDown_MUp(object sender, MouseButtonEventArgs e)
         {
             verticalDown.Source = new CroppedBitmap(verticalDownSource, new Int32Rect(30, 0, 15, 15));
             downScroll = false;
-            timer1.Stop();
+            arrowTimer.Stop();
             Mouse.Capture(null);
         }
 
@@ -266,7 +266,7 @@ namespace SelreVia
         {
             downScroll = false;
             upScroll = false;
-            timer2.Stop();
+            trackTimer.Stop();
         }
 
         void verticalBg_MDown(object sender, MouseButtonEventArgs e)
@@ -276,13 +276,13 @@ namespace SelreVia
             {
                 upScroll = false;
                 downScroll = true;
-                timer2.Start();
+                trackTimer.Start();
             }
             else if (pos.Y < verticalBodyMain.Margin.Top)
             {
                 downScroll = false;
                 upScroll = true;
-                timer2.Start();
+                trackTimer.Start();
             }
         }
 
@@ -290,7 +290,7 @@ namespace SelreVia
         {
             downScroll = false;
             upScroll = false;
-            timer2.Stop();
+            trackTimer.Stop();
         }
 
         public void updateScrollV(int noOfFiles, double noOfAvailableRows)
@@ -323,7 +323,7 @@ namespace SelreVia
             }
         }
 
-        void timer2_Tick(object sender, EventArgs e)
+        void trackTimer_Tick(object sender, EventArgs e)
         {
             Dispatcher.Invoke(new Action(() =>
             {
@@ -359,7 +359,7 @@ namespace SelreVia
             }));
         }
 
-        void timer1_Tick(object sender, EventArgs e)
+        void arrowTimer_Tick(object sender, EventArgs e)
         {
             Dispatcher.Invoke(new Action(() =>
             {
