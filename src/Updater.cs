@@ -18,7 +18,7 @@ namespace SelreVia
 
             try
             {
-                using (var client = new MyWebClient())
+                using (var client = new TimeoutWebClient())
                 {
                     client.UseDefaultCredentials = true;
                     client.Headers.Add("User-Agent", "Mozilla/5.0 (Windows NT 6.2; rv:28.0) Gecko/20100101 Firefox/28.0");
@@ -92,7 +92,7 @@ namespace SelreVia
             return false;
         }
 
-        private class MyWebClient : System.Net.WebClient
+        private class TimeoutWebClient : System.Net.WebClient
         {
             protected override System.Net.WebRequest GetWebRequest(Uri uri)
             {
